@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class StraightLineBullet : Bullet
+{
+    public override void Tick()
+    {
+        Move();
+        if (checkExpiration() == true)
+        {
+            Destroy(this.gameObject);
+        }
+    }
+
+    private void Move()
+    {
+        float distance = Vector3.Distance(this.transform.position, destination);
+        Vector3 previousPos = this.transform.position;
+        this.transform.position = Vector3.MoveTowards(this.transform.position, destination, speed * Time.deltaTime);
+        distanceTraveled += Vector3.Distance(previousPos, this.transform.position);
+    }
+}

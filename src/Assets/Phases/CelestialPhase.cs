@@ -1,0 +1,40 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class CelestialPhase : Phase
+{
+    public Vector3 previousPos;
+    private bool started1 = false;
+
+    public override void Tick()
+    {
+        currentState.Tick();
+    }
+
+    public override void OnPhaseEnter()
+    {
+        SetState(new CelestialRotationSetup(this, owner));
+    }
+
+    public void BeginFiring()
+    {
+        if(!started1)
+        {
+            StartCoroutine("FireShotgun");
+        }
+        started1 = true;
+    }
+
+    private IEnumerator FireShotgun()
+    {
+        while(true)
+        {
+            Vector3 der = (owner.transform.position - previousPos);
+            der *= 10000;
+            shotguns[0].GetComponent<Shotgun>().target = der;
+            shotguns[0].GetComponent<Shotgun>().Fire();
+            yield return new WaitForSeconds(0.4f);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+public enum KeyBindingActions
+{
+    Up, 
+    Down, 
+    Left, 
+    Right,
+    RotateLeft, 
+    RotateRight, 
+    ResetRotation
+}
