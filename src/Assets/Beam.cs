@@ -36,6 +36,7 @@ public class Beam : MonoBehaviour
             else if (counter == 2)
             {
                 GetComponent<CircleCollider2D>().enabled = false;
+                transform.GetChild(0).GetComponent<SpriteRenderer>().enabled = false;
                 counter++;
                 yield return new WaitForSeconds(fade);
             }
