@@ -57,7 +57,8 @@ public class WeaponTests
         Engine.Step(World.Frame);
         World.Near(new Vector3(0, 0.1f, 0), bullet.transform.position);
         World.Near(new Vector3(0, 1, 0), bullet.transform.right);
-        World.Run(8 * World.Frame);
+        World.StepAway(player.transform);
+        World.Run(7 * World.Frame);
         Assert.Equal((45, 50), (player.health, other.health));
         Assert.NotNull(GameObject.Find("Bullet"));
         World.Run(3 * World.Frame);

@@ -44,6 +44,15 @@ static class World
         }
     }
 
+    // Takes the target out of every touch for a frame, then puts it back.
+    public static void StepAway(Transform target)
+    {
+        Vector3 spot = target.position;
+        target.position = new Vector3(50, 50, 0);
+        Engine.Step(Frame);
+        target.position = spot;
+    }
+
     public static T Find<T>(string name)
     {
         return GameObject.Find(name).GetComponent<T>();
