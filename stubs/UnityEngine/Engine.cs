@@ -173,7 +173,7 @@ namespace UnityEngine
         private static void Physics(float deltaTime)
         {
             List<CircleCollider2D> colliders = new List<CircleCollider2D>();
-            foreach (GameObject target in objects.ToArray())
+            foreach (GameObject target in objects)
             {
                 if (target.activeInHierarchy)
                 {
