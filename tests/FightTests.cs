@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -176,6 +177,13 @@ public class FightTests
         Assert.Equal((false, false, health - beam.damage), Armed(beam, player));
         World.Run(beam.fade);
         Assert.Equal(0, beams.childCount);
+
+        // With no room to keep them apart, at the default radius of 0, the spawner still fires.
+        World.Fight("Oryx 3", "Oryx Portal", "Oryx Portal (1)", "Oryx Portal (2)");
+        spawner = World.Find<BeamSpawner>("BeamSpawner");
+        spawner.fireRadius = 0;
+        Assert.True(Task.Run(() => Engine.Step(World.Frame)).Wait(10000));
+        Assert.Equal(spawner.numPerFire, spawner.transform.childCount);
     }
 
     private static (bool, bool, int) Armed(Beam beam, PlayerStats player)

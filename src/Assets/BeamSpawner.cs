@@ -39,7 +39,9 @@ public class BeamSpawner : MonoBehaviour
         {
             GameObject temp = Instantiate(beamPrefab, transform.position, Quaternion.identity, transform);
             Vector3 coord = ChooseLocation(angle);
-            while (!CheckLocation(coord))
+            //Where no spot keeps the beams apart, as with a fire radius of 0, takes the last one tried
+            int tries = 0;
+            while (!CheckLocation(coord) && tries++ < 1000)
             {
                 coord = ChooseLocation(angle);
             }
