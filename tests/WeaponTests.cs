@@ -40,6 +40,10 @@ public class WeaponTests
         }
         shotgun.Fire();
         Assert.Equal(6, holder.childCount);
+        shotgun.Fire();
+        Assert.Equal(8, holder.childCount);
+        World.Run(6 * World.Frame);
+        Assert.Equal(9, holder.childCount);
     }
 
     [Fact]

@@ -47,6 +47,7 @@ public class Shotgun : MonoBehaviour
         //will set everything back to 0, if within the middle of firing
         volleyCounter = 0;
         bulletCounter = 0;
+        StopCoroutine("InitializeBullets");
         //Call to fire. This allows for the delay, as a normal loop cannot handle a delay
         StartCoroutine("InitializeBullets");
     }
