@@ -97,10 +97,9 @@ public class SettingsTests
         Engine.Step(World.Frame);
         Assert.Same(settings, World.Find<Settings>("SettingsManager"));
         Assert.Same(first, World.Find<KeyManager>("InputManager"));
-        GameObject second = new GameObject("InputManager");
-        second.AddComponent<KeyManager>();
+        new GameObject("Second InputManager") { tag = "InputManager" }.AddComponent<KeyManager>();
         Engine.Step(World.Frame);
-        Assert.Null(second.GetComponent<KeyManager>());
+        Assert.Null(GameObject.Find("Second InputManager"));
         Assert.Same(first, KeyManager.instance);
         settings.FlipInfinite();
         Assert.False(settings.infinite);

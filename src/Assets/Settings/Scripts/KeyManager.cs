@@ -16,7 +16,7 @@ public class KeyManager : MonoBehaviour
         }
         else if (instance != null)
         {
-            Destroy(this);
+            Destroy(gameObject);
         }
         DontDestroyOnLoad(this);
     }
