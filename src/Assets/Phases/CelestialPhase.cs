@@ -5,7 +5,7 @@ using UnityEngine;
 public class CelestialPhase : Phase
 {
     public Vector3 previousPos;
-    private bool started1 = false;
+    private bool started = false;
 
     public override void Tick()
     {
@@ -19,11 +19,11 @@ public class CelestialPhase : Phase
 
     public void BeginFiring()
     {
-        if(!started1)
+        if(!started)
         {
             StartCoroutine("FireShotgun");
         }
-        started1 = true;
+        started = true;
     }
 
     private IEnumerator FireShotgun()

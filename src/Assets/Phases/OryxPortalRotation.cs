@@ -6,7 +6,7 @@ public class OryxPortalRotation : Phase
 {
     Vector3 center = new Vector3(-0.5f, -2.5f, 0); 
     public Vector3 previousPos;
-    private bool started1 = false;
+    private bool started = false;
     private int fireCounter = 0;
     private int finishCounter = 0;
     private Settings settings;
@@ -28,11 +28,11 @@ public class OryxPortalRotation : Phase
 
     public void BeginFiring()
     {
-        if(!started1)
+        if(!started)
         {
             StartCoroutine("FireShotgun");
         }
-        started1 = true;
+        started = true;
     }
 
     private IEnumerator FireShotgun()
