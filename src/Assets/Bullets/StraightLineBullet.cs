@@ -13,7 +13,6 @@ public class StraightLineBullet : Bullet
 
     private void Move()
     {
-        float distance = Vector3.Distance(this.transform.position, destination);
         Vector3 previousPos = this.transform.position;
         this.transform.position = Vector3.MoveTowards(this.transform.position, destination, speed * Time.deltaTime);
         distanceTraveled += Vector3.Distance(previousPos, this.transform.position);
